@@ -60,8 +60,7 @@ public class EnemyControl : MonoBehaviour
         //Rank random
         float tempxx = UnityEngine.Random.Range(tempTarget.x - RankRandom, tempTarget.x + RankRandom);
         tempxx = CheckMaxSize(tempxx, MinPos.x, MaxPos.x);
-        // The y spread is a fixed 5, not RankRandom.
-        float tempyy = UnityEngine.Random.Range(tempTarget.y - 5, tempTarget.y + 5);
+        float tempyy = UnityEngine.Random.Range(tempTarget.y - RankRandom, tempTarget.y + RankRandom);
         tempyy = CheckMaxSize(tempyy, MinPos.y, MaxPos.y);
         tempTarget = new Vector3(tempxx, tempyy, -1);
     }
@@ -230,7 +229,7 @@ public class EnemyControl : MonoBehaviour
 
     private void CreateListPos()
     {
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < maxWeaponds; i++)
         {
             GameObject temp = new GameObject();
             temp.transform.parent = parentPosWeaponds;
