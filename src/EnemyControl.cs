@@ -50,17 +50,16 @@ public class EnemyControl : MonoBehaviour
 
     public void MoveToPoint(Vector3 _Pos)
     {
-        float tempSpeed = Time.deltaTime * Speed;
         // The Vector2 result sets z to 0 every frame.
-        transform.position = Vector2.MoveTowards(transform.position, _Pos, tempSpeed);
+        transform.position = Vector2.MoveTowards(transform.position, _Pos, Time.deltaTime * Speed);
     }
 
     public void RandomTarget()
     {
         //Rank random
-        float tempxx = UnityEngine.Random.Range(tempTarget.x - RankRandom, tempTarget.x + RankRandom);
+        float tempxx = Random.Range(tempTarget.x - RankRandom, tempTarget.x + RankRandom);
         tempxx = CheckMaxSize(tempxx, MinPos.x, MaxPos.x);
-        float tempyy = UnityEngine.Random.Range(tempTarget.y - RankRandom, tempTarget.y + RankRandom);
+        float tempyy = Random.Range(tempTarget.y - RankRandom, tempTarget.y + RankRandom);
         tempyy = CheckMaxSize(tempyy, MinPos.y, MaxPos.y);
         tempTarget = new Vector3(tempxx, tempyy, -1);
     }
@@ -165,7 +164,7 @@ public class EnemyControl : MonoBehaviour
             var a = i * tempRad;
             ListPosWeaponds[i].transform.localPosition = GetPosG(a);
             ListWeaponds[i].transform.localEulerAngles = new Vector3(0, 0, a);
-            ListWeaponds[i].gameObject.GetComponent<WeapondsControl>().SetTarget(ListPosWeaponds[i].gameObject.transform);
+            ListWeaponds[i].GetComponent<WeapondsControl>().SetTarget(ListPosWeaponds[i].transform);
             Debug.Log("tempRad:" + a);
         }
     }
@@ -209,8 +208,8 @@ public class EnemyControl : MonoBehaviour
     {
         SoundManager.Instance.PlayHit();
         Health--;
-        // The float casts avoid integer division; 3 of 5 health gives 0.6.
-        float tempPer = (float) Health / (float) MaxHealth;
+        // The float cast avoids integer division; 3 of 5 health gives 0.6.
+        float tempPer = (float) Health / MaxHealth;
         Debug.Log("HealthBar:" + tempPer);
         ScriptsHealth.SetHealthBar(tempPer);
         //Add Point

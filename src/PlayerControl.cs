@@ -17,7 +17,7 @@ public class PlayerControl : MonoBehaviour
     {
         SoundManager.Instance.PlayHit();
         Health--;
-        ScriptsHealth.SetHealthBar((float) Health / (float) MaxHealth);
+        ScriptsHealth.SetHealthBar((float) Health / MaxHealth);
         if (Health <= 0)
         {
             GameControl.Instance.AddEF(GameControl.Instance.efDide, this.transform.position);

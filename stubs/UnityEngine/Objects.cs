@@ -69,7 +69,6 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        public GameObject gameObject => this;
         internal bool live => activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.live);
         public void SetActive(bool value) => activeSelf = value;
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
