@@ -12,7 +12,7 @@ public class EnemyControl : MonoBehaviour
     private float TimeCheckTarget = 5f;
     private float Speed = 3;
     private Vector3 MinPos, MaxPos;
-    private float RankRandom = 5f;
+    private float RangeRandom = 5f;
     public List<GameObject> ListWeaponds = new List<GameObject>();
     private int maxWeaponds = 10;
     public HealthControl ScriptsHealth;
@@ -56,12 +56,12 @@ public class EnemyControl : MonoBehaviour
 
     public void RandomTarget()
     {
-        //Rank random
-        float tempxx = Random.Range(tempTarget.x - RankRandom, tempTarget.x + RankRandom);
-        tempxx = CheckMaxSize(tempxx, MinPos.x, MaxPos.x);
-        float tempyy = Random.Range(tempTarget.y - RankRandom, tempTarget.y + RankRandom);
-        tempyy = CheckMaxSize(tempyy, MinPos.y, MaxPos.y);
-        tempTarget = new Vector3(tempxx, tempyy, -1);
+        //Range random
+        float randomX = Random.Range(tempTarget.x - RangeRandom, tempTarget.x + RangeRandom);
+        randomX = CheckMaxSize(randomX, MinPos.x, MaxPos.x);
+        float randomY = Random.Range(tempTarget.y - RangeRandom, tempTarget.y + RangeRandom);
+        randomY = CheckMaxSize(randomY, MinPos.y, MaxPos.y);
+        tempTarget = new Vector3(randomX, randomY, -1);
     }
 
     private void CheckRandomTarget()
@@ -151,17 +151,17 @@ public class EnemyControl : MonoBehaviour
 
     private void SetPos(int numWeaponds)
     {
-        var tempRad = 0f;
+        var tempAlpha = 0f;
         if (numWeaponds > 0)
         {
             // Even spacing: 4 weapons sit at 0, 90, 180 and 270 degrees. Each index needs a
             // matching entry in ListPosWeaponds.
-            tempRad = 360f / numWeaponds;
-            Debug.Log("Alpha:" + tempRad);
+            tempAlpha = 360f / numWeaponds;
+            Debug.Log("Alpha:" + tempAlpha);
         }
         for (int i = 0; i < numWeaponds; i++)
         {
-            var a = i * tempRad;
+            var a = i * tempAlpha;
             ListPosWeaponds[i].transform.localPosition = GetPosG(a);
             ListWeaponds[i].transform.localEulerAngles = new Vector3(0, 0, a);
             ListWeaponds[i].GetComponent<WeapondsControl>().SetTarget(ListPosWeaponds[i].transform);
